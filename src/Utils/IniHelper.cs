@@ -18,12 +18,18 @@ namespace NeteaseCloudMusic.Utils
         [DllImport("kernel32")]
         private static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
 
+        private static string setFilePath;
+
         public static string filePath
         {
             get
             {
-                // Every read of the path also creates the folder if it is missing, so writes can
-                // create the file.
+                if (setFilePath != null)
+                {
+                    return setFilePath;
+                }
+                // Unless a path was set, every read of it also creates the folder if it is
+                // missing, so writes can create the file.
                 string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NeteaseCloudMusic");
                 // 检查文件夹是否存在 
                 if (!Directory.Exists(folderPath))
@@ -32,7 +38,7 @@ namespace NeteaseCloudMusic.Utils
                 }
                 return Path.Combine(folderPath, "config.ini");
             }
-            set { filePath = value; }
+            set { setFilePath = value; }
         }
 
 
