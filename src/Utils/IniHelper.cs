@@ -106,7 +106,8 @@ namespace NeteaseCloudMusic.Utils
             string str = valueDef.ToString();
             str = GetSetting(Section, Key, str);
             int value = valueDef;
-            int.TryParse(str, out value);
+            if (!int.TryParse(str, out value))
+                value = valueDef;
             return value;
         }
 
@@ -115,7 +116,8 @@ namespace NeteaseCloudMusic.Utils
             string str = valueDef.ToString();
             str = GetSetting(Section, Key, str);
             bool value = valueDef;
-            bool.TryParse(str, out value);
+            if (!bool.TryParse(str, out value))
+                value = valueDef;
             return value;
         }
 
@@ -124,7 +126,8 @@ namespace NeteaseCloudMusic.Utils
             string str = valueDef.ToString();
             str = GetSetting(Section, Key, str);
             double value = valueDef;
-            double.TryParse(str, out value);
+            if (!double.TryParse(str, out value))
+                value = valueDef;
             return value;
         }
     }
