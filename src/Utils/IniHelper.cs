@@ -105,7 +105,7 @@ namespace NeteaseCloudMusic.Utils
             // The default goes in as text, so a missing key parses back to valueDef.
             string str = valueDef.ToString();
             str = GetSetting(Section, Key, str);
-            int value = valueDef;
+            int value;
             if (!int.TryParse(str, out value))
                 value = valueDef;
             return value;
@@ -115,7 +115,7 @@ namespace NeteaseCloudMusic.Utils
         {
             string str = valueDef.ToString();
             str = GetSetting(Section, Key, str);
-            bool value = valueDef;
+            bool value;
             if (!bool.TryParse(str, out value))
                 value = valueDef;
             return value;
@@ -125,7 +125,7 @@ namespace NeteaseCloudMusic.Utils
         {
             string str = valueDef.ToString();
             str = GetSetting(Section, Key, str);
-            double value = valueDef;
+            double value;
             if (!double.TryParse(str, out value))
                 value = valueDef;
             return value;
